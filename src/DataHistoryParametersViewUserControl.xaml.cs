@@ -1,0 +1,23 @@
+using ROBOTOOLS.Models;
+using ROBOTOOLS.Server;
+using ROBOTOOLS.Server.Events;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+
+namespace ROBOTOOLS
+{
+    /// <summary>
+    /// Interaction logic for DataHistoryParametersViewUserControl.xaml
+    /// </summary>
+    public partial class DataHistoryParametersViewUserControl : UserControl
+    {
+        public DataHistoryParametersViewUserControl()
+        {
+            InitializeComponent();
+            // All instances bind to the one shared view model, so its values are not reset when
+            // the control is recreated.
+            DataContext = DataHistoryParametersViewViewModel.Instance;
+        }
+    }
+}

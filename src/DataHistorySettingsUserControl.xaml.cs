@@ -1,0 +1,24 @@
+using ROBOTOOLS.Models;
+using ROBOTOOLS.Server;
+using ROBOTOOLS.Server.Events;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+
+
+namespace ROBOTOOLS
+{
+    /// <summary>
+    /// Interaction logic for DataHistorySettingsUserControl.xaml
+    /// </summary>
+    public partial class DataHistorySettingsUserControl : UserControl
+    {
+        public DataHistorySettingsUserControl()
+        {
+            InitializeComponent();
+            // Settings shown here live in the shared singleton and survive this control being
+            // created again.
+            DataContext = DataHistorySettingsViewModel.Instance;
+        }
+    }
+}
