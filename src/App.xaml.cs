@@ -93,7 +93,7 @@ namespace ROBOTOOLS
         private async void App_DispatcherUnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)
         {
             e.Handled = true;
-            await RobotDiagnosticTestViewModel.Instance.Open_message_dialog(GuiVariables.DialogType.Custom, "", "The process has failed. Please close and reopen the application", null, null, GlobalVariables.DialogsUserButton.OK, GlobalVariables.DialogsUserButton.Cancel, 15, 15);
+            await RobotDiagnosticTestViewModel.Instance.Open_message_dialog(GuiVariables.DialogType.Custom, "", "The process has failed. Please close and reopen the application", null, null, GlobalVariables.DialogsUserButton.Ok, GlobalVariables.DialogsUserButton.Cancel, 15, 15);
             Manager.Catch_exception(e.Exception, "App_DispatcherUnhandledException", 69, "DispatcherUnhandledException");
         }
     }

@@ -5,7 +5,6 @@ using OpenCvSharp.Extensions;
 using Server;
 using Server.Events;
 using Server.Other_API;
-using Server.Save_design_files;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,5 +1,5 @@
 using ROBOTOOLS.Models;
-using ROBOTOOLS.Server;
+using Server;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;

@@ -1,6 +1,6 @@
 using ROBOTOOLS.Models;
-using ROBOTOOLS.Server;
-using ROBOTOOLS.Server.Events;
+using Server;
+using Server.Events;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;

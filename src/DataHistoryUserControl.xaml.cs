@@ -1,7 +1,7 @@
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
-using ROBOTOOLS.Server;
-using ROBOTOOLS.Server.Events;
+using Server;
+using Server.Events;
 using System.Windows;
 using System.Windows.Controls;
 

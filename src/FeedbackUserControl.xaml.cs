@@ -1,5 +1,5 @@
-using ROBOTOOLS.Server;
-using ROBOTOOLS.Server.Events;
+using Server;
+using Server.Events;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

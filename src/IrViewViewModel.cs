@@ -1,6 +1,6 @@
 using GalaSoft.MvvmLight.Command;
-using ROBOTOOLS.Server;
-using ROBOTOOLS.Server.Events;
+using Server;
+using Server.Events;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

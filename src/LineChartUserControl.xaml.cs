@@ -1,12 +1,7 @@
-using LiveCharts;
-using LiveCharts.Configurations;
-using LiveCharts.Geared;
 using System.Windows;
 using System.Windows.Threading;
 using System.Windows.Controls;
 using ROBOTOOLS.View_Models;
-using LiveCharts.Wpf;
-using LiveCharts.Defaults;
 using System.Windows.Markup;
 
 namespace ROBOTOOLS

@@ -1,6 +1,3 @@
-using LiveCharts;
-using LiveCharts.Configurations;
-using LiveCharts.Defaults;
 using System.Windows;
 using System.Windows.Threading;
 using System.Windows.Controls;

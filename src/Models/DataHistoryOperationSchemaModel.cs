@@ -1,0 +1,9 @@
+namespace ROBOTOOLS.Models
+{
+    /// <summary>
+    /// Each operation schema view has its own model.
+    /// </summary>
+    public class DataHistoryOperationSchemaModel : ViewModelBase
+    {
+    }
+}
