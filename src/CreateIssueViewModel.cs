@@ -406,8 +406,9 @@ namespace ROBOTOOLS
         private async void Ensure_detach_log_files()
         {
             GlobalVariables.DialogsUserButton dialog_res = await Open_message_dialog(GuiVariables.DialogType.Ok_cancel, "", "Are you sure? these logs will help us to improve the product.");
-            // Only an Ok answer sets Send_logs. Any other answer leaves it as it was.
-            if (dialog_res == GlobalVariables.DialogsUserButton.Ok)
+            // Cancel keeps the logs attached and sets Send_logs back. Ok, the user's yes, leaves it
+            // cleared.
+            if (dialog_res == GlobalVariables.DialogsUserButton.Cancel)
                 Send_logs = true;
             return;
 
@@ -415,12 +416,12 @@ namespace ROBOTOOLS
         }
 
         /// <summary>
-        /// camera is set once and never cleared. Every later call therefore reopens device 0 and
-        /// sets the flag without starting another thread.
+        /// While the camera thread runs, a call reopens device 0 and sets the flag. Once the loop
+        /// has ended (Selection_change ends it), a call starts the thread again.
         /// </summary>
         private void Take_photo()
         {
-            if(camera != null)
+            if(camera != null && camera.IsAlive)
             {
                 is_camera_running = true;
                 capture = new VideoCapture(0);
