@@ -11,6 +11,7 @@ using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
@@ -299,6 +300,7 @@ namespace ROBOTOOLS
             Selection_change_command = new RelayCommand<System.Windows.Controls.SelectionChangedEventArgs>(Selection_change);
             Delete_photo_command = new RelayCommand(Delete_photo);
             Close_camera_command = new RelayCommand(Close_camera);
+            Validate_Email_address_command = new RelayCommand<object>(Validate_Email_address);
 
             //members
             Send_logs = true;
@@ -309,6 +311,8 @@ namespace ROBOTOOLS
             Summary = string.Empty;
             Description = string.Empty;
             Valid_email_visibilty = Visibility.Collapsed;
+            Email_foreground = "Black";
+            Describe_feedback_foreground = "Black";
 
             // The dispatcher is captured on the constructing thread, and the camera thread sends
             // frames to it. Instance must therefore be first used on the UI thread.
@@ -358,6 +362,14 @@ namespace ROBOTOOLS
             // Selections are passed as they stand and stay null until the user picks one.
             return await JiraAPI.Create_jira_issue("RBMFR", "Defect (R&D)", Summary, Project_type_selected, Department_selected, User_selected, Detect_in_version_selected, Description, files_jira_upload);
 
+        }
+
+        private void Validate_Email_address(object address)
+        {
+            // The address must have the form name@domain.tld; an empty one is not valid.
+            Valid_email = Regex.IsMatch(address as string ?? string.Empty, @"^[^@\s]+@[^@\s]+\.[^@\s.]+$");
+            Valid_email_visibilty = Valid_email ? Visibility.Collapsed : Visibility.Visible;
+            Email_foreground = Valid_email ? "Black" : "Red";
         }
 
         private void Selection_change(System.Windows.Controls.SelectionChangedEventArgs e)
