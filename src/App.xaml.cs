@@ -57,7 +57,7 @@ namespace ROBOTOOLS
                 foreach (Process process in Process.GetProcessesByName(current.ProcessName).Where(p => p.MainWindowHandle != IntPtr.Zero))
                 {
                     {
-                        ShowWindow(process.MainWindowHandle, 4);
+                        ShowWindow(process.MainWindowHandle, 5);
                         Current.Shutdown();
                         return;
                     }

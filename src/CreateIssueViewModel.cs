@@ -344,10 +344,11 @@ namespace ROBOTOOLS
 
         }
 
-        private void Create_jira()
+        private async void Create_jira()
         {
-            // The task is not awaited, and the returned JSON is not used here.
-            Task<string> ans_json = Create_jira_async();
+            // The task is awaited, so a failure reaches the application's error dialog. The
+            // returned JSON is not used here.
+            string ans_json = await Create_jira_async();
         }
 
         private async Task<string> Create_jira_async()
@@ -403,7 +404,8 @@ namespace ROBOTOOLS
 
         private void Close_camera()
         {
-            capture.Release();
+            // Clearing the flag ends the camera loop, which then releases the device itself.
+            Is_camera_running = false;
         }
 
         private void Get_jira_data()
@@ -429,7 +431,7 @@ namespace ROBOTOOLS
 
         /// <summary>
         /// While the camera thread runs, a call reopens device 0 and sets the flag. Once the loop
-        /// has ended (Selection_change ends it), a call starts the thread again.
+        /// has ended (Selection_change or Close_camera ends it), a call starts the thread again.
         /// </summary>
         private void Take_photo()
         {
@@ -468,6 +470,8 @@ namespace ROBOTOOLS
                     {
                         capture.Read(frame);
 
+                        // The previous frame's bitmap is no longer shown, so it is freed first.
+                        image?.Dispose();
                         image = BitmapConverter.ToBitmap(frame);
                         // Invoke is synchronous, so the next frame is read only after the UI has
                         // taken this one. The BitmapImage is built on the UI thread, which owns
@@ -479,11 +483,11 @@ namespace ROBOTOOLS
 
                         if (Save_photo)
                         {
-                            // The file name uses the current count, so with 2 pictures listed the
-                            // file is Display_photo_2. After a delete the count drops, and the
-                            // next save reuses a name and overwrites that file.
-                            image.Save("C:\\RenbeLio\\Robotools\\Project\\Files\\Temp\\Display_photo_" + Images.Count.ToString());
-                            Display_photo("C:\\RenbeLio\\Robotools\\Project\\Files\\Temp\\Display_photo_" + Images.Count.ToString());
+                            // The file name carries the time of the save, so a save after a delete
+                            // does not reuse a listed name and overwrite that file.
+                            string photo_path = "C:\\RenbeLio\\Robotools\\Project\\Files\\Temp\\Display_photo_" + DateTime.Now.Ticks.ToString();
+                            image.Save(photo_path);
+                            Display_photo(photo_path);
                             // Clearing the flag here means one press saves exactly one frame.
                             Save_photo = false;
                         }
@@ -495,6 +499,9 @@ namespace ROBOTOOLS
                     }
                 }
             }
+            // The loop has ended or the device did not open, so the device and frame are freed.
+            capture.Release();
+            frame.Dispose();
         }
 
         public void Display_photo(string path)
@@ -542,7 +549,7 @@ namespace ROBOTOOLS
                     bitmapimage = new BitmapImage();
                     bitmapimage.BeginInit();
                     bitmapimage.StreamSource = memory;
-                    bitmapimage.CacheOption = BitmapCacheOption.None;
+                    bitmapimage.CacheOption = BitmapCacheOption.OnLoad;
                     bitmapimage.EndInit();
 
 

@@ -857,16 +857,15 @@ namespace ROBOTOOLS
                     Inactive_hours_2 = Convert.ToBoolean(eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_ENABLE_PROGRAM_INACTIVE_HOUR_2").Parameter_value);
 
                     // The key is the raw EEPROM value, and the label is looked up in
-                    // Area_zone_parameters_list. A raw value that is not a key from 0 to 37 leaves
-                    // the array empty, and indexing it throws IndexOutOfRangeException. The rest
-                    // of this handler is then skipped and settings_recived stays false.
-                    Zone_area_main_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN").Parameter_value).Select(kvp => kvp.Value).ToArray()[0].ToString());
-                    Zone_area_a_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_A").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_A").Parameter_value).Select(kvp => kvp.Value).ToArray()[0].ToString());
-                    Zone_area_b_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_B").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_B").Parameter_value).Select(kvp => kvp.Value).ToArray()[0].ToString());
-                    Zone_area_subzone_1_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_1").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_1").Parameter_value).Select(kvp => kvp.Value).ToArray()[0].ToString());
-                    Zone_area_subzone_2_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_2").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_2").Parameter_value).Select(kvp => kvp.Value).ToArray()[0].ToString());
-                    Zone_area_subzone_3_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_3").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_3").Parameter_value).Select(kvp => kvp.Value).ToArray()[0].ToString());
-                    Zone_area_subzone_4_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_4").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_4").Parameter_value).Select(kvp => kvp.Value).ToArray()[0].ToString());
+                    // Area_zone_parameters_list. A raw value that is not a key from 0 to 37 gets
+                    // a null label, and the rest of this handler still runs.
+                    Zone_area_main_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN").Parameter_value).Select(kvp => kvp.Value).FirstOrDefault());
+                    Zone_area_a_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_A").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_A").Parameter_value).Select(kvp => kvp.Value).FirstOrDefault());
+                    Zone_area_b_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_B").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_B").Parameter_value).Select(kvp => kvp.Value).FirstOrDefault());
+                    Zone_area_subzone_1_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_1").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_1").Parameter_value).Select(kvp => kvp.Value).FirstOrDefault());
+                    Zone_area_subzone_2_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_2").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_2").Parameter_value).Select(kvp => kvp.Value).FirstOrDefault());
+                    Zone_area_subzone_3_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_3").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_3").Parameter_value).Select(kvp => kvp.Value).FirstOrDefault());
+                    Zone_area_subzone_4_parameter_selected = new KeyValuePair<int, string>((int)eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_4").Parameter_value, Area_zone_parameters_list.Where(kvp => kvp.Key == eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_AREA_ZONE_MAIN_SUBZONE_4").Parameter_value).Select(kvp => kvp.Value).FirstOrDefault());
 
                     Eeprom_gsm_enable = Convert.ToInt32(eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_ENABLE_GSM").Parameter_value);
                     Eeprom_debug_enable = Convert.ToInt32(eeprom_parameter_response_event.Eeprom_param_values.Find(a => a.Parameter_name == "API_EEPROM_PARAM_ID_DEBUG_MISC_BITMAP").Parameter_value);
@@ -1111,7 +1110,7 @@ namespace ROBOTOOLS
                 Zone_area_subzone_4_parameter_selected = new KeyValuePair<int, string>(1, "0-50");
 
                 // Only PANERA_V128 goes through the factory-default sequence. For other robot
-                // types, only the properties above change and nothing is sent.
+                // types, only the properties above change, nothing is sent, and the dialog says so.
                 if (((DeviceTypeAPI)Manager.Robot_api).Robot_type == GlobalVariables.RobotType.PANERA_V128)
                 {
                     Manager.Robot_factory_default(RobotAPI.FactoryDefaultType.FACTORY_DEFAULT_STANDARD, true, 5000);
@@ -1181,6 +1180,12 @@ namespace ROBOTOOLS
                         await RobotDiagnosticTestViewModel.Instance.Open_message_dialog(GuiVariables.DialogType.Custom, "", "factory deafult fail", null, null, DialogsUserButton.Ok, DialogsUserButton.None, 15, 15, null);
                     }
 
+                }
+                else
+                {
+                    await Close_message_dialog("Alfa_defaults");
+                    await Task.Delay(500);
+                    await RobotDiagnosticTestViewModel.Instance.Open_message_dialog(GuiVariables.DialogType.Custom, "", "Send Alfa default failed. Robot type not supported", null, null, DialogsUserButton.Ok, DialogsUserButton.None, 15, 15, null);
                 }
             }
             else

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Server;
 using Server.Events;
 using Xunit;
 
@@ -97,6 +98,18 @@ namespace ROBOTOOLS.Tests
             view_model.Get_area_zone_parameters_command.Execute(null);
             Assert.Equal(new KeyValuePair<int, string>(30, "3400-3600"), view_model.Zone_area_main_parameter_selected);
             Assert.Equal(new KeyValuePair<int, string>(9, "400-450"), view_model.Zone_area_subzone_4_parameter_selected);
+        }
+
+        [Fact]
+        public void A_zone_area_value_with_no_label_leaves_the_rest_of_the_read_back_applied()
+        {
+            Manager.Set_robot_eeprom_param(Manager.Get_index_of_enum_value("EepromParameterId", "API_EEPROM_PARAM_ID_AREA_ZONE_A", ""), 200, false, 1000);
+            Manager.Set_robot_eeprom_param(Manager.Get_index_of_enum_value("EepromParameterId", "API_EEPROM_PARAM_ID_ENTRY_POINT_DISTANCE_METER_ZONE_MAIN_SUBZONE_4", ""), 321, false, 1000);
+            view_model.Sub_zone_4_distance = 0;
+
+            view_model.Get_area_zone_parameters_command.Execute(null);
+            Assert.Equal(new KeyValuePair<int, string>(200, null), view_model.Zone_area_a_parameter_selected);
+            Assert.Equal(321, view_model.Sub_zone_4_distance);
         }
 
         [Fact]
