@@ -348,7 +348,7 @@ namespace ROBOTOOLS
         {
             // The task is awaited, so a failure reaches the application's error dialog. The
             // returned JSON is not used here.
-            string ans_json = await Create_jira_async();
+            await Create_jira_async();
         }
 
         private async Task<string> Create_jira_async()
@@ -485,7 +485,7 @@ namespace ROBOTOOLS
                         {
                             // The file name carries the time of the save, so a save after a delete
                             // does not reuse a listed name and overwrite that file.
-                            string photo_path = "C:\\RenbeLio\\Robotools\\Project\\Files\\Temp\\Display_photo_" + DateTime.Now.Ticks.ToString();
+                            string photo_path = "C:\\RenbeLio\\Robotools\\Project\\Files\\Temp\\Display_photo_" + DateTime.Now.Ticks;
                             image.Save(photo_path);
                             Display_photo(photo_path);
                             // Clearing the flag here means one press saves exactly one frame.

@@ -419,8 +419,7 @@ namespace ROBOTOOLS
             {
                 // Enum.GetValues returns the members sorted by numeric value, not by declaration
                 // order. The list offered is therefore High (24), Med (84), Low (168).
-                IEnumerable<MowingFerquecy> values = Enum.GetValues(typeof(MowingFerquecy)).Cast<MowingFerquecy>();
-                return values;
+                return Enum.GetValues(typeof(MowingFerquecy)).Cast<MowingFerquecy>();
             }
         }
 
@@ -438,8 +437,7 @@ namespace ROBOTOOLS
         {
             get
             {
-                IEnumerable<SubZoneType> values = Enum.GetValues(typeof(SubZoneType)).Cast<SubZoneType>();
-                return values;
+                return Enum.GetValues(typeof(SubZoneType)).Cast<SubZoneType>();
             }
         }
         public SubZoneType Sub_zone_type_selected
@@ -456,8 +454,7 @@ namespace ROBOTOOLS
         {
             get
             {
-                IEnumerable<AutomaticOperationMode> values = Enum.GetValues(typeof(AutomaticOperationMode)).Cast<AutomaticOperationMode>();
-                return values;
+                return Enum.GetValues(typeof(AutomaticOperationMode)).Cast<AutomaticOperationMode>();
             }
         }
         public AutomaticOperationMode Automatic_operation_mode_selected
@@ -474,8 +471,7 @@ namespace ROBOTOOLS
         {
             get
             {
-                IEnumerable<SignalType> values = Enum.GetValues(typeof(SignalType)).Cast<SignalType>();
-                return values;
+                return Enum.GetValues(typeof(SignalType)).Cast<SignalType>();
             }
         }
         public SignalType Signal_type_selected
@@ -492,8 +488,7 @@ namespace ROBOTOOLS
         {
             get
             {
-                IEnumerable<SubZoneAutomaticOperationType> values = Enum.GetValues(typeof(SubZoneAutomaticOperationType)).Cast<SubZoneAutomaticOperationType>();
-                return values;
+                return Enum.GetValues(typeof(SubZoneAutomaticOperationType)).Cast<SubZoneAutomaticOperationType>();
             }
         }
         public SubZoneAutomaticOperationType Sub_zone_Automatic_operation_mode_selected
@@ -759,7 +754,7 @@ namespace ROBOTOOLS
         /// Math.Pow returns a double, and 2048.0 converts to int exactly. Check_alfa_default
         /// compares the read-back debug bitmap against this value.
         /// </summary>
-        public int DEBUG_BITMAP_ROBOT_NAVGTION = (int)Math.Pow((int)2, (int)11); // just navigation on console: 0x800
+        public int DEBUG_BITMAP_ROBOT_NAVGTION = (int)Math.Pow(2, 11); // just navigation on console: 0x800
 
         private void Process_event_core(Object sender, BaseEventArgs event_to_process)
         {
@@ -942,13 +937,13 @@ namespace ROBOTOOLS
                 Thread.Sleep(50);
                 Manager.Set_robot_eeprom_param(index: Manager.Get_index_of_enum_value("EepromParameterId", "API_EEPROM_PARAM_ID_ENABLE_PROGRAM_ZONE_MAIN_SUBZONE_4", ""), data: Convert.ToUInt32(Program_enable_subzone_4), retry: false, timeout: 1000);
                 Thread.Sleep(50);
-                // For an int-based enum, GetHashCode returns the underlying value, so this sends
-                // 24, 84 or 168. The byte cast keeps only the low 8 bits of anything larger.
-                Manager.Set_robot_eeprom_param(index: Manager.Get_index_of_enum_value("EepromParameterId", "API_EEPROM_PARAM_ID_PROGRAM_MOW_CYCLE_TIME_INTERVAL_ZONE_MAIN", ""), data: (byte)mowing_ferquecy_main_selected.GetHashCode(), retry: false, timeout: 1000);
+                // The byte cast sends the enum's value, 24, 84 or 168, and keeps only the low 8
+                // bits of anything larger.
+                Manager.Set_robot_eeprom_param(index: Manager.Get_index_of_enum_value("EepromParameterId", "API_EEPROM_PARAM_ID_PROGRAM_MOW_CYCLE_TIME_INTERVAL_ZONE_MAIN", ""), data: (byte)mowing_ferquecy_main_selected, retry: false, timeout: 1000);
                 Thread.Sleep(50);
-                Manager.Set_robot_eeprom_param(index: Manager.Get_index_of_enum_value("EepromParameterId", "API_EEPROM_PARAM_ID_PROGRAM_MOW_CYCLE_TIME_INTERVAL_ZONE_A", ""), data: (byte)mowing_ferquecy_a_selected.GetHashCode(), retry: false, timeout: 1000);
+                Manager.Set_robot_eeprom_param(index: Manager.Get_index_of_enum_value("EepromParameterId", "API_EEPROM_PARAM_ID_PROGRAM_MOW_CYCLE_TIME_INTERVAL_ZONE_A", ""), data: (byte)mowing_ferquecy_a_selected, retry: false, timeout: 1000);
                 Thread.Sleep(50);
-                Manager.Set_robot_eeprom_param(index: Manager.Get_index_of_enum_value("EepromParameterId", "API_EEPROM_PARAM_ID_PROGRAM_MOW_CYCLE_TIME_INTERVAL_ZONE_B", ""), data: (byte)mowing_ferquecy_b_selected.GetHashCode(), retry: false, timeout: 1000);
+                Manager.Set_robot_eeprom_param(index: Manager.Get_index_of_enum_value("EepromParameterId", "API_EEPROM_PARAM_ID_PROGRAM_MOW_CYCLE_TIME_INTERVAL_ZONE_B", ""), data: (byte)mowing_ferquecy_b_selected, retry: false, timeout: 1000);
                 Send_area_zone_parameters();
                 Send_subzone_entery_point_distance();
                 
@@ -978,7 +973,7 @@ namespace ROBOTOOLS
             && ((Inactive_hours_1_selected_start == new TimeSpan(23, 0, 0)) && (Inactive_hours_1_selected_end == new TimeSpan(6, 0, 0)) && (Inactive_hours_2_selected_start == new TimeSpan(0, 0, 0)) && (Inactive_hours_2_selected_end == new TimeSpan(0, 0, 0)))              
               && ((((Mowing_Ferquecy_Main == MowingFerquecy.High) && (Mowing_Ferquecy_A == MowingFerquecy.Med) && (Mowing_Ferquecy_B == MowingFerquecy.Med))))
              && ((Zone_area_main_parameter_selected.Key == 37 && Zone_area_main_parameter_selected.Value == "4800-5000")  && (Zone_area_a_parameter_selected.Key == 1 && Zone_area_a_parameter_selected.Value == "0-50") && (Zone_area_b_parameter_selected.Key == 1 && Zone_area_b_parameter_selected.Value == "0-50") && (Zone_area_subzone_1_parameter_selected.Key == 1 && Zone_area_subzone_1_parameter_selected.Value == "0-50")  && (Zone_area_subzone_2_parameter_selected.Key == 1 && Zone_area_subzone_2_parameter_selected.Value == "0-50") && (Zone_area_subzone_3_parameter_selected.Key == 1 && Zone_area_subzone_3_parameter_selected.Value == "0-50") && (Zone_area_subzone_4_parameter_selected.Key == 1 && Zone_area_subzone_4_parameter_selected.Value == "0-50"))
-              && ((Eeprom_gsm_enable == 1) && (Eeprom_debug_enable == (int)DEBUG_BITMAP_ROBOT_NAVGTION))
+              && ((Eeprom_gsm_enable == 1) && (Eeprom_debug_enable == DEBUG_BITMAP_ROBOT_NAVGTION))
               ) 
                 return true;
             else
@@ -992,7 +987,6 @@ namespace ROBOTOOLS
             if (Robot_connected)
             {
       
-                GlobalVariables.TestDeviceType device = new GlobalVariables.TestDeviceType();
                 // Each subzone reads a fixed EEPROM index, 13 to 16 in subzone order.
                 switch (sub_zone_type_selected)
                 {
@@ -1111,7 +1105,7 @@ namespace ROBOTOOLS
 
                 // Only PANERA_V128 goes through the factory-default sequence. For other robot
                 // types, only the properties above change, nothing is sent, and the dialog says so.
-                if (((DeviceTypeAPI)Manager.Robot_api).Robot_type == GlobalVariables.RobotType.PANERA_V128)
+                if (Manager.Robot_api.Robot_type == GlobalVariables.RobotType.PANERA_V128)
                 {
                     Manager.Robot_factory_default(RobotAPI.FactoryDefaultType.FACTORY_DEFAULT_STANDARD, true, 5000);
 
@@ -1257,10 +1251,10 @@ namespace ROBOTOOLS
         {
             List<byte> parameters = new List<byte>();
             parameters.Add((byte)Automatic_operation_mode_selected);
-            // Convert.ToInt64 yields the enum's numeric value, so the main zone sends 0 and
-            // subzones 1 to 4 send 3 to 6.
-            parameters.Add((byte)Convert.ToInt64(Sub_zone_Automatic_operation_mode_selected));
-            Manager.Robot_api.Robot_send_api_message((byte)GlobalVariables.PeripheralCommandID.API_REQUEST_SET_ROBOT_AUTOMATIC_OPERATION_MODE,parameters , (byte)0, (byte)0, false, 500);
+            // The enum's numeric value is sent, so the main zone sends 0 and subzones 1 to 4 send
+            // 3 to 6.
+            parameters.Add((byte)Sub_zone_Automatic_operation_mode_selected);
+            Manager.Robot_api.Robot_send_api_message((byte)GlobalVariables.PeripheralCommandID.API_REQUEST_SET_ROBOT_AUTOMATIC_OPERATION_MODE,parameters , 0, 0, false, 500);
          
         }
 
@@ -1270,8 +1264,7 @@ namespace ROBOTOOLS
             {
                 // Only the date part of Date_to_robot is kept, and the chosen time of day is added
                 // to it. For example, a date at 00:00 plus 14:30 becomes that day at 14:30.
-                DateTime date_time = date_to_robot.Date;
-                date_time = date_to_robot.Date + this.Time_to_robot;
+                DateTime date_time = date_to_robot.Date + this.Time_to_robot;
                 Manager.Set_robot_date_time(date_time);
                 await RobotDiagnosticTestViewModel.Instance.Open_message_dialog(GuiVariables.DialogType.Custom, "", "Send date time successed", null, null, DialogsUserButton.Ok, DialogsUserButton.None, 15, 15, null);
             }

@@ -71,11 +71,6 @@ namespace Server
             INTEGER
         }
 
-        public enum TestDeviceType
-        {
-            ROBOT
-        }
-
         /// <summary>
         /// The robot's EEPROM table: the number is the entry's index.
         /// </summary>

@@ -3,16 +3,13 @@ using System.Linq;
 
 namespace Server
 {
-    public class DeviceTypeAPI
-    {
-        public GlobalVariables.RobotType Robot_type { get; set; }
-    }
-
     /// <summary>
     /// The messages that the program sends to the robot over Manager's link.
     /// </summary>
-    public class RobotAPI : DeviceTypeAPI
+    public class RobotAPI
     {
+        public GlobalVariables.RobotType Robot_type { get; set; }
+
         public enum FactoryDefaultType
         {
             FACTORY_DEFAULT_STANDARD
